@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using System.Reactive.Disposables;
 using Autofac;
 using LazyCache;
+using Plugin.App.Wpf.ViewModels;
 using Plugin.Sdk.Interfaces;
+using Plugin.Sdk.Wpf.Extensions;
 
 namespace Plugin
 {
@@ -19,6 +21,8 @@ namespace Plugin
 
         public void Run(IContainer container, CompositeDisposable subscription)
         {
+            Resto.Front.Api.PluginContext.Operations.AddButtonToPluginsMenu("Keyboard test", viewManager => ScreenExtensions.ShowScreen(
+                () => container.Resolve<KeyboardTestViewModel>(TypedParameter.From(viewManager)), viewModel => viewModel.CloseCommand)).DisposeWith(subscription);
         }
 
         public void Stop(IContainer container)
