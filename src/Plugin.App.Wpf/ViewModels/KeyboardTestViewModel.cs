@@ -29,7 +29,7 @@ namespace Plugin.App.Wpf.ViewModels
         }
 
         public IViewManager ViewManager { get; }
-        public string IikoInput1 { get; set; }
+        public string IikoInput { get; set; }
         public string IikoInputPassword { get; set; }
         public string IikoInputLimited { get; set; }
         public string IikoInputPincode { get; set; }

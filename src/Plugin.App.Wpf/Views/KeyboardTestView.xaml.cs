@@ -40,7 +40,7 @@ namespace Plugin.App.Wpf.Views
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            IikoInput1.ViewManager = ViewModel.ViewManager;
+            IikoInput.ViewManager = ViewModel.ViewManager;
             IikoInputPassword.ViewManager = ViewModel.ViewManager;
             IikoInputLimited.ViewManager = ViewModel.ViewManager;
             IikoInputPincode.ViewManager = ViewModel.ViewManager;
@@ -51,7 +51,7 @@ namespace Plugin.App.Wpf.Views
         
         private void Bind(CompositeDisposable disposable)
         {
-            this.Bind(ViewModel, x => x.IikoInput1, x => x.IikoInput1.Text).DisposeWith(disposable);
+            this.Bind(ViewModel, x => x.IikoInput, x => x.IikoInput.Text).DisposeWith(disposable);
             this.Bind(ViewModel, x => x.IikoInputPassword, x => x.IikoInputPassword.Text).DisposeWith(disposable);
             this.Bind(ViewModel, x => x.IikoInputLimited, x => x.IikoInputLimited.Text).DisposeWith(disposable);
             this.Bind(ViewModel, x => x.IikoInputPincode, x => x.IikoInputPincode.Text).DisposeWith(disposable);
